@@ -60,9 +60,7 @@ namespace TelteZo.CoreObjects.Players
             // range wraps.
             var firstTotal = first != null ? first.TotalMoney : 0;
             var secondTotal = second != null ? second.TotalMoney : 0;
-            var result = new Money(firstTotal + secondTotal);
-
-            return result;
+            return new Money(firstTotal + secondTotal);
         }
 
         public static Money operator -(Money money)

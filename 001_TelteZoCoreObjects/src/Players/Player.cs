@@ -127,9 +127,7 @@ namespace TelteZo.CoreObjects.Players
                     var prevStars = _stars;
                     _stars = value;
 
-                    var starsChangedEventArgs = new StarsChangedEventArgs(value, prevStars);
-
-                    StarsChanged?.Invoke(this, starsChangedEventArgs);
+                    StarsChanged?.Invoke(this, new StarsChangedEventArgs(value, prevStars));
                 }
             }
         }
